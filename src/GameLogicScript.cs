@@ -702,7 +702,7 @@ public class GameLogicScript : MonoBehaviour
 			// trackcounter rises by at most one per win, caps at 6, and rises only when the
 			// reached level is above it. Winning level 3 gives currentLevel 4, so a saved 3
 			// becomes 4. Replaying level 1 with a saved 4 leaves it at 4.
-			int tmp = PlayerPrefs.GetInt("trackcounter", 0);
+			int tmp = PlayerPrefs.GetInt("trackcounter", 1);
 			if (tmp < 6 && GameManager.Instance.currentLevel > tmp) 
 			{
 				tmp++;
@@ -1067,7 +1067,7 @@ public class GameLogicScript : MonoBehaviour
 			mainCamera.SetActive(false);
 			maincamera2.SetActive(false);
 			animationCamera.SetActive(true);
-			tow_car[0].SetActive(true);
+			tow_car[1].SetActive(true);
 			tow_hook_fbtn.SetActive(true);
 			tow_hook_rbtn.SetActive(true);
 			deactiveCarControlls();
@@ -1121,8 +1121,8 @@ public class GameLogicScript : MonoBehaviour
 				speedZero = true;
 				tow_Truck.transform.localPosition = new Vector3 (2261.331f,426.258f,2355.337f);
 				tow_Truck.transform.localRotation = Quaternion.Euler(-0.05578613f,352.2086f,0.001098633f);
-				tow_car[0].transform.localPosition = new Vector3 (2261.73f,427.1f,2346.83f);
-				tow_car[0].transform.localRotation = Quaternion.Euler(0.8956146f,173.4425f,359.6519f);
+				tow_car[1].transform.localPosition = new Vector3 (2261.73f,427.1f,2346.83f);
+				tow_car[1].transform.localRotation = Quaternion.Euler(0.8956146f,173.4425f,359.6519f);
 				animationCamera.transform.localPosition = new Vector3 (2277.9f,432.24f,2356.83f);
 				animationCamera.transform.localRotation = Quaternion.Euler(-1.547104f,-97.16139f,359.8387f);
 

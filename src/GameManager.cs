@@ -48,6 +48,12 @@ public class GameManager : MonoBehaviour
 		}
 	}
 
+	void Awake ()
+	{
+		// Ad 5 is the time-out offer's video: once it is watched, GameLogicScript adds the time.
+		ConsoliAds.Instance.onInterstitialClosed += adIndex => { if (adIndex == 5) Rewardvideo = true; };
+	}
+
 	/// <summary>
 	/// Pulses the target's scale, again and again: to zoomIn times its scale over inFrames frames, then to
 	/// zoomOut times its scale over outFrames frames.

@@ -61,6 +61,9 @@ public class MainMenuScript : MonoBehaviour
 						Debug.Log (" ****************** Main Menu ShowAd(0) *********************");
 				}
 			
+				// A finished purchase of the remove-ads good runs remove_ads.
+				StoreInventory.onItemPurchased += remove_ads;
+
 				ConsoliAds.Instance.LogScreen ("MainMenu Screen");
 		}
 
@@ -258,6 +261,7 @@ public class MainMenuScript : MonoBehaviour
 
 		private void animateDialog (GameObject gameObj, Vector3 points)
 		{
+				gameObj.transform.localPosition = points;
 		}
 
 		public void RestoreBtnUp ()

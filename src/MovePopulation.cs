@@ -17,6 +17,7 @@ public class MovePopulation : MonoBehaviour {
 	void animatePopulation()
 	{
 		iniPos = gameObject.transform.position;
+		gameObject.transform.DOMove (destPoint.transform.position, time).OnComplete (reverseAnim);
 	}
 
 

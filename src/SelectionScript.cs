@@ -33,7 +33,7 @@ public class SelectionScript : MonoBehaviour
 				for (int i = 1; i < 6; i++) {
 						Debug.Log ("Enter in Condition____Lockkkkkkkkkkkkkkkk_______");
 			
-						if (i >= PlayerPrefs.GetInt ("trackcounter", 0)) {
+						if (i >= PlayerPrefs.GetInt ("trackcounter", 1)) {
 				
 								lockArray [i].SetActive (true);
 								
@@ -52,6 +52,7 @@ public class SelectionScript : MonoBehaviour
 						ConsoliAds.Instance.ShowInterstitial (1);			
 						Debug.Log (" ****************** Selection Screen ShowAd(1) *********************");
 				}
+				GameManager.Instance.IsFirstTime = false;
 			
 				ConsoliAds.Instance.LogScreen ("TrackSelect");
 				
@@ -72,7 +73,7 @@ public class SelectionScript : MonoBehaviour
 				Debug.Log ("Selected Track =" + trackNum);
 				// trackNum is 1-based: it must not exceed trackcounter and it picks sprite
 				// trackNum − 1.
-				if (trackNum <= PlayerPrefs.GetInt ("trackcounter", 0) && !Loadinglevel) {
+				if (trackNum <= PlayerPrefs.GetInt ("trackcounter", 1) && !Loadinglevel) {
 						GameObject.Find ("SM_ButtonSound").GetComponent<AudioSource> ().Play ();
 						Debug.Log (trackNum + "");
 						getTrackNum=trackNum;

@@ -1,5 +1,7 @@
 // Stand-in for the ConsoliAds ad service (not rebuilt): no ad is fetched or shown; it prints what it would
-// show and log, and gives the settings (support address, links) that scene 0's ad object holds.
+// show and log, tells its listeners which interstitial was watched, and gives the settings (support address,
+// links) that scene 0's ad object holds.
+using System;
 using UnityEngine;
 
 public class ConsoliAds : MonoBehaviour
@@ -10,6 +12,9 @@ public class ConsoliAds : MonoBehaviour
     public string supportEmail;
     public string moreFunURL;
     public string rateUsURL;
+
+    /// <summary>Told the index of each interstitial once it has been watched and closed.</summary>
+    public event Action<int> onInterstitialClosed;
 
     /// <summary>The first ad object lives across scenes; a later copy destroys itself.</summary>
     public static ConsoliAds Instance
@@ -56,6 +61,7 @@ public class ConsoliAds : MonoBehaviour
     public void ShowInterstitial(int index)
     {
         Debug.Log("Ads: interstitial " + index + " shown and closed");
+        onInterstitialClosed?.Invoke(index);
     }
 
     public void LogScreen(string screen) { Debug.Log("Ads: screen " + screen); }

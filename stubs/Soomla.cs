@@ -1,5 +1,7 @@
 // Stand-in for the Soomla store (billing service, not rebuilt): one good is for sale, the remove-ads key, and
-// every purchase answers unpaid; only a test's own call may set PurchasesPay.
+// every purchase answers unpaid; only a test's own call may set PurchasesPay, and then a purchase is reported
+// to the listeners.
+using System;
 using UnityEngine;
 
 namespace Soomla
@@ -22,6 +24,8 @@ namespace Soomla.Store
         /// <summary>False: the store answers unpaid. Only a test's own call sets it.</summary>
         public static bool PurchasesPay;
 
+        public static event Action onItemPurchased;
+
         public static void BuyItem(string itemId)
         {
             if (!PurchasesPay)
@@ -30,6 +34,7 @@ namespace Soomla.Store
                 return;
             }
             Debug.Log("Store: " + itemId + " bought");
+            onItemPurchased?.Invoke();
         }
     }
 }
