@@ -94,10 +94,13 @@ public static class Scenes
     static void TowingGame()
     {
         foreach (string name in new[] { "DialogBox", "GameOverText", "ResumeBtn", "WinText", "PauseText", "NextButton",
-            "MainMenuBtn", "HelpScreen", "FuelRunout", "BuyFuelDiaLog", "LevelProBar" })
+            "MainMenuBtn", "HelpScreen", "LevelProBar" })
         {
             Make(name);
         }
+        // The time-out dialogs wait off screen.
+        Make("FuelRunout").transform.localPosition = new Vector3(900, 0, 6.9f);
+        Make("BuyFuelDiaLog").transform.localPosition = new Vector3(900, 0, 6.9f);
         foreach (string name in new[] { "FuelSound", "BackGround", "GameOverSound", "WinSound", "brakesound", "hooksound", "coinssound" })
         {
             Sound(name);
