@@ -9,7 +9,7 @@ using UnityEngine;
 
 public static class Host
 {
-    public const float FrameTime = 0.1f;
+    const float FrameTime = 0.1f;
 
     static void Main()
     {

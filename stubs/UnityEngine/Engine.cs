@@ -188,18 +188,16 @@ namespace UnityEngine
         }
 
         /// <summary>Calls a script's method by name, public or private, with no argument or one.</summary>
-        internal static bool Send(MonoBehaviour script, string methodName, object value)
+        internal static void Send(MonoBehaviour script, string methodName, object value)
         {
             MethodInfo method = script.GetType()
                 .GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
                 .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length <= 1);
-            if (method == null)
+            if (method != null)
             {
-                return false;
+                object[] arguments = method.GetParameters().Length == 1 ? new[] { value } : null;
+                method.Invoke(script, BindingFlags.DoNotWrapExceptions, null, arguments, null);
             }
-            object[] arguments = method.GetParameters().Length == 1 ? new[] { value } : null;
-            method.Invoke(script, BindingFlags.DoNotWrapExceptions, null, arguments, null);
-            return true;
         }
     }
 }
