@@ -113,7 +113,6 @@ public static class Host
                 .Concat(type.GetProperties(BindingFlags.Public | BindingFlags.Instance)
                     .Where(p => p.DeclaringType != typeof(Component) && p.DeclaringType != typeof(UnityEngine.Object))
                     .Select(p => (p.Name, Value: p.GetValue(component))))
-                .Where(v => !(v.Value is Delegate))
                 .Select(v => v.Name + "=" + Describe(v.Value));
             Console.WriteLine("  " + type.Name + ": " + string.Join(" ", values));
         }
@@ -126,10 +125,10 @@ public static class Host
         {
             return (value ?? "null").ToString();
         }
-        if (asset == null || asset.name != null)
+        if (asset == null)
         {
-            return asset == null ? "null" : asset.name;
+            return "null";
         }
-        return "{" + string.Join(" ", asset.GetType().GetFields().Select(f => f.Name + "=" + Describe(f.GetValue(asset)))) + "}";
+        return asset.name ?? "{" + string.Join(" ", asset.GetType().GetFields().Select(f => f.Name + "=" + Describe(f.GetValue(asset)))) + "}";
     }
 }
