@@ -1,4 +1,4 @@
-// Stand-in for the Soomla store (billing service, not rebuilt): one good is for sale, the remove-ads key, and
+// Stand-in for the Soomla store (billing service, not rebuilt): one good is for sale, the remove-ads good, and
 // every purchase answers unpaid; only a test's own call may set PurchasesPay, and then a purchase is reported
 // to the listeners.
 using System;
@@ -8,7 +8,7 @@ namespace Soomla
 {
     public static class SoomlaCore
     {
-        public static readonly Store.VirtualGood[] goods = { new Store.VirtualGood { ItemId = "cartransporter_unlock_remove_ads" } };
+        public static readonly Store.VirtualGood[] goods = { new Store.VirtualGood { ItemId = "remove_ads" } };
     }
 }
 
