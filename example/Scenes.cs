@@ -84,6 +84,8 @@ public static class Scenes
         Sound("SM_ButtonSound");
         SelectionScript selection = Make("Selection").With<SelectionScript>();
         selection.lockArray = Many("Lock", 6);
+        // Track 1 is never locked: the scene holds its lock hidden.
+        selection.lockArray[0].SetActive(false);
         selection.storyBoard = Many("StoryBoard", 6);
         selection.levelDetailSprites = Enumerable.Range(1, 6).Select(n => new Sprite { name = "TrackDetail" + n }).ToArray();
         selection.levelDetail_BG = Make("LevelDetail");

@@ -17,6 +17,7 @@ public class SelectionTests
     {
         Start();
         Do("wait 0.2", "call RaceBtnUp", "wait 0.2");
+        Assert.False(Active("Lock1"));
         for (int track = 2; track <= 6; track++)
         {
             Assert.True(Active("Lock" + track));
