@@ -28,43 +28,68 @@ public static class Host
 
     public static void Run(string line)
     {
+        try
+        {
+            Command(line);
+        }
+        catch (MistypedLine mistyped)
+        {
+            Console.WriteLine("mistyped line: " + mistyped.Message);
+        }
+    }
+
+    /// <summary>A typed line the host can't carry out; the scripts' own exceptions are never of this type.</summary>
+    class MistypedLine : Exception
+    {
+        public MistypedLine(string message) : base(message) { }
+    }
+
+    static void Command(string line)
+    {
         string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0 || words[0].StartsWith("#"))
         {
             return;
         }
         Console.WriteLine("> " + line.Trim());
+        string Word(int index)
+        {
+            return index < words.Length ? words[index] : throw new MistypedLine("missing argument after " + words[index - 1]);
+        }
         switch (words[0])
         {
             case "wait":
-                int frames = (int)Math.Round(float.Parse(words[1], CultureInfo.InvariantCulture) / FrameTime);
+                float seconds = float.TryParse(Word(1), NumberStyles.Float, CultureInfo.InvariantCulture, out float read) ? read
+                    : throw new MistypedLine("not a number: " + Word(1));
+                int frames = (int)Math.Round(seconds / FrameTime);
                 for (int i = 0; i < frames; i++)
                 {
                     Engine.Frame(FrameTime);
                 }
                 break;
             case "call":
-                Call(words[1], words.Length > 2 ? string.Join(" ", words.Skip(2)) : null);
+                Call(Word(1), words.Length > 2 ? string.Join(" ", words.Skip(2)) : null);
                 break;
             case "touch":
-                Vector3 spot = Named(words[1]).transform.position;
+                Vector3 spot = Named(Word(1)).transform.position;
                 Input.PutFinger(new Vector2(spot.x, spot.y));
                 break;
             case "release":
                 Input.LiftFingers();
                 break;
             case "key":
-                Input.HoldKey(Enum.Parse<KeyCode>(words[1]));
+                Input.HoldKey(Enum.TryParse(Word(1), out KeyCode key) && Enum.IsDefined(key) ? key
+                    : throw new MistypedLine("unknown key: " + Word(1)));
                 break;
             case "contact":
             case "leave":
-                if (!Engine.Contact(Named(words[1]), Named(words[2]), words[0] == "contact"))
+                if (!Engine.Contact(Named(Word(1)), Named(Word(2)), words[0] == "contact"))
                 {
                     Console.WriteLine("no contact: one of them has no active, enabled collider");
                 }
                 break;
             case "show":
-                Show(Named(words[1]));
+                Show(Named(Word(1)));
                 break;
             default:
                 Console.WriteLine("unknown command: " + words[0]);
@@ -97,7 +122,7 @@ public static class Host
 
     public static GameObject Named(string name)
     {
-        return Engine.Objects.FirstOrDefault(o => o.name == name) ?? throw new ArgumentException("no object named " + name);
+        return Engine.Objects.FirstOrDefault(o => o.name == name) ?? throw new MistypedLine("no object named " + name);
     }
 
     static void Show(GameObject shown)

@@ -1,3 +1,4 @@
+using System.Linq;
 using Soomla.Store;
 using UnityEngine;
 using Xunit;
@@ -147,5 +148,17 @@ public class MenuTests
 
         Assert.Equal(0, Application.loadedLevel);
         Assert.Same(music, Assert.Single(Engine.Objects, o => o.name == "BgSound"));
+    }
+
+    [Fact]
+    public void AMistypedHostLineIsReportedAndTheNextOneRuns()
+    {
+        Start();
+        Do("show NoSuchThing", "key NoSuchKey", "wait", "wait 0.2", "call RaceBtnUp", "wait 0.2");
+
+        Assert.Equal(new[] { "mistyped line: no object named NoSuchThing", "mistyped line: unknown key: NoSuchKey",
+            "mistyped line: missing argument after wait" },
+            System.Text.RegularExpressions.Regex.Matches(TakeLog(), "mistyped line: .*").Select(m => m.Value));
+        Assert.Equal(1, Application.loadedLevel);
     }
 }
