@@ -91,6 +91,9 @@ public static class Host
             case "show":
                 Show(Named(Word(1)));
                 break;
+            case "pause":
+                Engine.Pause(bool.TryParse(Word(1), out bool paused) ? paused : throw new MistypedLine("not true or false: " + Word(1)));
+                break;
             default:
                 Console.WriteLine("unknown command: " + words[0]);
                 break;

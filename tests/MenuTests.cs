@@ -151,6 +151,17 @@ public class MenuTests
     }
 
     [Fact]
+    public void LeavingTheAppLogsTheExitEventInTheMenuAndTheSelection()
+    {
+        Start();
+        Do("wait 0.2", "pause true");
+        Assert.Contains("Ads: event ExitGame MainMenuScene", TakeLog());
+
+        Do("call RaceBtnUp", "wait 0.2", "pause false");
+        Assert.Contains("Ads: event ExitGame SelectionScene", TakeLog());
+    }
+
+    [Fact]
     public void AMistypedHostLineIsReportedAndTheNextOneRuns()
     {
         Start();

@@ -1,5 +1,5 @@
-// Stand-in for the game engine's player loop (UnityEngine): scene loads, Awake/Start/Update, coroutines and
-// the contacts the physics engine would report. The host (example/) drives it through this class.
+// Stand-in for the game engine's player loop (UnityEngine): scene loads, Awake/Start/Update, coroutines, the
+// app's pause and the contacts the physics engine would report. The host (example/) drives it through this class.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -109,6 +109,15 @@ namespace UnityEngine
                 b.SendMessage("OnCollisionEnter", new Collision { gameObject = a });
             }
             return true;
+        }
+
+        /// <summary>The app goes to the background (true) or comes back (false): live scripts get OnApplicationPause.</summary>
+        public static void Pause(bool paused)
+        {
+            foreach (MonoBehaviour script in Live().ToList())
+            {
+                Send(script, "OnApplicationPause", paused);
+            }
         }
 
         static IEnumerable<MonoBehaviour> Live()
