@@ -372,6 +372,8 @@ public class CarController : MonoBehaviour
 				GetCollider(1).brakeTorque=brake;
 				GetCollider(2).brakeTorque=brake;
 				GetCollider(3).brakeTorque=brake;
+				GetCollider(0).motorTorque=0;
+				GetCollider(1).motorTorque=0;
 				GetCollider(2).motorTorque=0;
 				GetCollider(3).motorTorque=0;
 			}
@@ -424,7 +426,7 @@ public class CarController : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Clamps all wheels with mass × 0.9 brake torque, ten times the driving brake, and cuts rear
+	/// Clamps all wheels with mass × 0.9 brake torque, ten times the driving brake, and cuts the
 	/// drive.
 	/// </summary>
 	void Pause(bool val)
@@ -438,6 +440,8 @@ public class CarController : MonoBehaviour
 		GetCollider(1).brakeTorque=GetComponent<Rigidbody>().mass*0.9f;
 		GetCollider(2).brakeTorque=GetComponent<Rigidbody>().mass*0.9f;
 		GetCollider(3).brakeTorque=GetComponent<Rigidbody>().mass*0.9f;
+		GetCollider(0).motorTorque=0;
+		GetCollider(1).motorTorque=0;
 		GetCollider(2).motorTorque=0;
 		GetCollider(3).motorTorque=0;
 	}

@@ -40,6 +40,11 @@ public class CarControllerTests
         Assert.Equal(-39, Wheel("FL").motorTorque);
         Assert.Equal(10, Wheel("FL").steerAngle, 3);
         Assert.Equal(10, Wheel("FR").steerAngle, 3);
+
+        // Gas held past full revs, then a second finger brakes: no wheel drives against the brake.
+        Do("wait 5", "touch Break", "wait 0.2");
+        Assert.Equal(90, Wheel("FL").brakeTorque);
+        Assert.Equal(0, Wheel("FL").motorTorque);
     }
 
     [Fact]
