@@ -185,12 +185,12 @@ public class GameLogicScript : MonoBehaviour
 		delivered = false;
 		animate = true;
 		//--------level2--------
+		all_Hide_On_Start_Method (allLevelsArrayObj);
 		levelStartPositionSetMethod ();
 		
 		//---------------
 		initialTime = Time.timeSinceLevelLoad;
 		cameraCount = 0;
-		all_Hide_On_Start_Method (allLevelsArrayObj);
 		all_Hide_On_Start_Method (DryPorts);
 		hideHelpScreen ();
 		// Index 0 stays on as the starting view. CameraChange_General_Method cycles from it.

@@ -29,6 +29,10 @@ public class TowingTests
         {
             Level(level);
             Assert.InRange(Game.timerTime, times[level - 1] - 0.5f, times[level - 1]);
+            if (level == 4 || level == 6)
+            {
+                Assert.True(Active("LevelObjects" + level));
+            }
             Do("wait 3.5");
         }
     }
