@@ -403,7 +403,7 @@ public class GameLogicScript : MonoBehaviour
 			GameObject.Find ("FuelSound").GetComponent<AudioSource> ().Stop ();
 			// The tween calls gameWin again when it completes. checkwin lets gameWin act only
 			// once, so the immediate call below does the work and the callback does nothing.
-			iTween.ScaleTo(GameObject.Find("LevelProBar"),iTween.Hash("x",1.9,"easeType","islocal",true,"easeType",iTween.EaseType.linear,"time",5.0f,"onComplete", "gameWin","oncompletetarget",this.gameObject));
+			iTween.ScaleTo(GameObject.Find("LevelProBar"),iTween.Hash("x",1.9,"islocal",true,"easeType",iTween.EaseType.linear,"time",5.0f,"onComplete", "gameWin","oncompletetarget",this.gameObject));
 			if(checkwin)
 			{
 				gameWin();
@@ -561,7 +561,7 @@ public class GameLogicScript : MonoBehaviour
 	IEnumerator LevelBar_IEnumerator()
 	{
 		levelCompleteBarObj.SetActive (true);
-		iTween.ScaleTo(GameObject.Find("LevelProBar"), iTween.Hash("x",1.9,"easeType","islocal",true,"easeType",iTween.EaseType.linear,"time",5.0f,"onComplete", "HidetheLevelBar","oncompletetarget",this.gameObject));
+		iTween.ScaleTo(GameObject.Find("LevelProBar"), iTween.Hash("x",1.9,"islocal",true,"easeType",iTween.EaseType.linear,"time",5.0f,"onComplete", "HidetheLevelBar","oncompletetarget",this.gameObject));
 		yield return new WaitForSeconds(4.0f);
 		youWin = true;
 	}

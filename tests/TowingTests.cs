@@ -91,7 +91,10 @@ public class TowingTests
         Assert.True(Won());
         Assert.Equal(new Vector3(0, 0, 6), Obj("DialogBox").transform.localPosition);
         Assert.Equal(5, Game.currentLevel);
-        Do("wait 6");
+        Do("wait 2");
+        Assert.InRange(Obj("LevelProBar").transform.localScale.x, 1.1f, 1.8f);
+        Do("wait 4");
+        Assert.Equal(1.9f, Obj("LevelProBar").transform.localScale.x, 3);
         Assert.Equal(5, PlayerPrefs.GetInt("trackcounter"));
 
         Do("call NextBtn", "wait 3.2");
