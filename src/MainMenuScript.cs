@@ -225,7 +225,7 @@ public class MainMenuScript : MonoBehaviour
 
 				// val 1 opens the rating page even while isMainMenuEnable is false, as it is while
 				// the prompt shows.
-				if (val == 1) {
+				else if (val == 1) {
 						isMainMenuEnable = true;
 						RateUs.SetActive (false);
 						ONClick_Sound ();
