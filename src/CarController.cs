@@ -217,6 +217,12 @@ public class CarController : MonoBehaviour
 						}
 					}
 				}
+				// A release off the pedals lets go of them too.
+				if (Input.GetMouseButtonUp(0))
+				{
+					apply_brakes=false;
+					apply_gas=false;
+				}
 				if(touchDown)
 				{
 					if(carIdle_audio.pitch<=1.4f)
