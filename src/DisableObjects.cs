@@ -25,14 +25,14 @@ public class DisableObjects : MonoBehaviour {
     /// </summary>
     void OnTriggerEnter()
     {
-        foreach (Renderer _val in renders) {
-            _val.enabled = false;
+        foreach (Renderer render in renders) {
+            render.enabled = false;
         }
     }
     void OnTriggerExit()
     {
-        foreach (Renderer _val in renders) {
-            _val.enabled = true;
+        foreach (Renderer render in renders) {
+            render.enabled = true;
         }
     }
 
