@@ -130,13 +130,13 @@ public class CarController : MonoBehaviour
 	/// Update does nothing until this is called with true; the four controls are shown or hidden
 	/// together with the flag.
 	/// </summary>
-	public void isGameStarted(bool str)
+	public void isGameStarted(bool started)
 	{
-		isGameStart = str;
-		gas.SetActive(str);
-		breakpad.SetActive (str);
-		gear.SetActive (str);
-		gear_base.SetActive (str);
+		isGameStart = started;
+		gas.SetActive(started);
+		breakpad.SetActive (started);
+		gear.SetActive (started);
+		gear_base.SetActive (started);
 	}
 	// Update is called once per frame
 	void Update () 
