@@ -702,11 +702,11 @@ public class GameLogicScript : MonoBehaviour
 			// trackcounter rises by at most one per win, caps at 6, and rises only when the
 			// reached level is above it. Winning level 3 gives currentLevel 4, so a saved 3
 			// becomes 4. Replaying level 1 with a saved 4 leaves it at 4.
-			int tmp = PlayerPrefs.GetInt("trackcounter", 1);
-			if (tmp < 6 && GameManager.Instance.currentLevel > tmp) 
+			int trackCounter = PlayerPrefs.GetInt("trackcounter", 1);
+			if (trackCounter < 6 && GameManager.Instance.currentLevel > trackCounter) 
 			{
-				tmp++;
-				PlayerPrefs.SetInt("trackcounter", tmp);
+				trackCounter++;
+				PlayerPrefs.SetInt("trackcounter", trackCounter);
 			}
 		}
 	}
