@@ -1272,11 +1272,11 @@ public class GameLogicScript : MonoBehaviour
 		buttons [4].GetComponent<UnityEngine.EventSystems.EventTrigger> ().enabled = true; 
 	}
 	/// <summary>
-	/// i is the level number, so allLevelsArrayObj, DryPorts and tow_car hold level N at index N-1.
+	/// allLevelsArrayObj, DryPorts and tow_car hold each level at index level-1.
 	/// Levels 2, 4 and 6 skip the drive-to-port step and go straight to state 2. Levels 4 and 6
 	/// also mark the hook connected, because setDummyPositions parents their car to the truck.
 	/// </summary>
-	IEnumerator count_level_zero_method(int i)
+	IEnumerator count_level_zero_method(int level)
 	{
 		if(GameManager.Instance.currentLevel == 2)
 		{
@@ -1303,9 +1303,9 @@ public class GameLogicScript : MonoBehaviour
 		}
 		else
 		{
-			allLevelsArrayObj[i-1].SetActive (true);
-			DryPorts[i-1].SetActive(true);
-			tow_car[i-1].SetActive(true);
+			allLevelsArrayObj[level-1].SetActive (true);
+			DryPorts[level-1].SetActive(true);
+			tow_car[level-1].SetActive(true);
 			
 			if(PortDetection.PortDetected)
 			{
@@ -1318,14 +1318,14 @@ public class GameLogicScript : MonoBehaviour
 		}
 	}
 	
-	IEnumerator count_level_one_method(int j)
+	IEnumerator count_level_one_method(int level)
 	{
 		// The truck is held while the reached port is cleared. After 3 s, level 1 goes to the
 		// reward state and other levels switch to hook mode.
 		speedZero=true;
 		arrow.SetActive(false);
-		allLevelsArrayObj[j-1].SetActive (false);
-		DryPorts[j-1].SetActive(false);
+		allLevelsArrayObj[level-1].SetActive (false);
+		DryPorts[level-1].SetActive(false);
 		Debug.Log("***************level2count1******************");
 		yield return new WaitForSeconds(3.0f);
 		
@@ -1348,7 +1348,7 @@ public class GameLogicScript : MonoBehaviour
 	}
 	
 	
-	IEnumerator count_level_two_method(int k)
+	IEnumerator count_level_two_method(int level)
 	{
 		if (collisionDetection.isConnected) 
 		{
@@ -1379,17 +1379,17 @@ public class GameLogicScript : MonoBehaviour
 			// As a child of tow_Truck the car follows the truck. While it is carried, the hook's
 			// and car's box colliders are off, and the truck chrome uses its box collider instead
 			// of its mesh collider.
-			tow_car[k-1].transform.parent=tow_Truck.transform;
+			tow_car[level-1].transform.parent=tow_Truck.transform;
 			truckChrome.GetComponent<BoxCollider> ().enabled = true;
 			truckChrome.GetComponent<MeshCollider> ().enabled = false;
 			tow_hook.GetComponent<BoxCollider> ().enabled = false;
-			tow_car[k-1].GetComponent<BoxCollider> ().enabled = false;
+			tow_car[level-1].GetComponent<BoxCollider> ().enabled = false;
 			startRotation = true;
 			
 			animationCamera.SetActive(false);
 			maincamera2.SetActive(true);
-			tow_stops[k-1].SetActive(true);
-			tow_ports[k-1].SetActive(true);
+			tow_stops[level-1].SetActive(true);
+			tow_ports[level-1].SetActive(true);
 			arrow.SetActive(true);
 		}
 		if(PortDetection.PortDetected)
