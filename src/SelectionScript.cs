@@ -104,8 +104,8 @@ public class SelectionScript : MonoBehaviour
 
 		void HideStoryBoard ()
 		{
-				foreach (GameObject storyBoards in storyBoard) {		
-						storyBoards.SetActive (false);
+				foreach (GameObject board in storyBoard) {		
+						board.SetActive (false);
 				}
 		}
 		
